@@ -87,6 +87,9 @@ namespace GALROVIA.Writhe
             card.RenderCard();
             card.UpdateFaceUpOnBoardEffects();
 
+            if (card.TriggerHandler.RespondsToTrigger(Trigger.TakeDamage, attacker))
+                yield return card.TriggerHandler.OnTrigger(Trigger.TakeDamage, attacker);
+
             if (attacker != null)
             {
                 if (attacker.TriggerHandler.RespondsToTrigger(Trigger.DealDamage, originalDamage, card))

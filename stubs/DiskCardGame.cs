@@ -12,7 +12,7 @@ namespace DiskCardGame
 
     public enum AbilityMetaCategory { Part1Rulebook, Part1Modular }
 
-    public enum Trigger { DealDamage, OtherCardDealtDamage }
+    public enum Trigger { TakeDamage, DealDamage, OtherCardDealtDamage }
 
     public class AbilityInfo : ScriptableObject
     {

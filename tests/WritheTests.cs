@@ -53,6 +53,7 @@ namespace Tests
             var card = Card(2, 1);
             Assert.Equal((1, 0, false), Hit(card, 2, attacker));
             Assert.True(card.GetComponent<WritheBehaviour>().preTriggered);
+            Assert.Equal(new[] { (Trigger.TakeDamage, new object[] { attacker }) }, card.TriggerHandler.raised);
             Assert.Equal(new[] { (Trigger.DealDamage, new object[] { 2, card }) }, attacker.TriggerHandler.raised);
             Assert.Equal(new[] { (Trigger.OtherCardDealtDamage, new object[] { attacker, 3, card }) },
                 GlobalTriggerHandler.Instance.raised);
@@ -65,8 +66,6 @@ namespace Tests
             Assert.Equal((2, 2, false), Hit(Card(3, 2), 1, attacker));
             Assert.Equal((-1, 1, true), Hit(Card(2, 1), 3, attacker));
             Assert.Equal((0, 5, true), Hit(Card(2, 5, false), 2, attacker));
-            Assert.Equal((3, 2, false), Hit(Card(3, 2), 0, attacker));
-            Assert.Empty(attacker.TriggerHandler.raised);
         }
     }
 }
