@@ -1,6 +1,5 @@
 using BepInEx;
 using HarmonyLib;
-using GALROVIA.Writhe;
 
 namespace GALROVIA.Writhe
 {
