@@ -16,9 +16,9 @@ namespace GALROVIA.Writhe
             // Registers the ability before patching so the prefix can read its Id.
             WritheAPI.Init();
 
-            var h = new Harmony("GALROVIA.Writhe");
+            var harmony = new Harmony("GALROVIA.Writhe");
             // Applies every HarmonyPatch class in this assembly.
-            h.PatchAll();
+            harmony.PatchAll();
 
             Log.LogInfo("GALROVIA Writhe loaded.");
         }
